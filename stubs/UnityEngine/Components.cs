@@ -31,7 +31,7 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        public readonly List<string> triggers = new List<string>();
+        public readonly List<string> triggers = new();
         public void SetTrigger(string name) => triggers.Add(name);
     }
 

@@ -46,7 +46,7 @@ namespace UnityEngine
 
     public class GameObject : Object
     {
-        internal readonly List<Component> components = new List<Component>();
+        internal readonly List<Component> components = new();
         internal bool keep;
 
         /// <summary>

@@ -10,10 +10,10 @@ namespace UnityEngine
 {
     public static class PlayerLoop
     {
-        internal static readonly List<GameObject> scene = new List<GameObject>();
-        internal static readonly List<(Object obj, float at)> destroys = new List<(Object, float)>();
-        static List<(MonoBehaviour owner, IEnumerator routine, float at)> coroutines = new List<(MonoBehaviour, IEnumerator, float)>();
-        static HashSet<(CircleCollider2D, CircleCollider2D)> touching = new HashSet<(CircleCollider2D, CircleCollider2D)>();
+        internal static readonly List<GameObject> scene = new();
+        internal static readonly List<(Object obj, float at)> destroys = new();
+        static List<(MonoBehaviour owner, IEnumerator routine, float at)> coroutines = new();
+        static HashSet<(CircleCollider2D, CircleCollider2D)> touching = new();
         static string[] scenes;
         static Action<string> build;
         internal static int active, frames, pending = -1;
@@ -57,7 +57,7 @@ namespace UnityEngine
             foreach (var script in scripts) script.Send("Update");
 
             var due = coroutines;
-            coroutines = new List<(MonoBehaviour, IEnumerator, float)>();
+            coroutines = new();
             foreach (var c in due.Where(c => c.owner != null))
             {
                 if (c.at > Time.time) coroutines.Add(c);
@@ -214,7 +214,7 @@ namespace UnityEngine
 
     public static class Input
     {
-        internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+        internal static readonly HashSet<KeyCode> keys = new();
         internal static bool down;
         public static Vector3 mousePosition { get; internal set; }
 
@@ -263,7 +263,7 @@ namespace UnityEngine
     /// </summary>
     public static class PlayerPrefs
     {
-        static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
+        static readonly Dictionary<string, int> ints = new();
         public static bool HasKey(string key) => ints.ContainsKey(key);
         public static int GetInt(string key) => ints.GetValueOrDefault(key);
         public static void SetInt(string key, int value) => ints[key] = value;
