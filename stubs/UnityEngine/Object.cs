@@ -34,13 +34,13 @@ namespace UnityEngine
         /// </summary>
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            var source = original as GameObject ?? ((Component)(Object)original).gameObject;
+            var source = original as GameObject ?? (original as Component).gameObject;
             var copy = new GameObject(source.name);
             foreach (var component in source.components.Skip(1)) copy.Attach((Component)component.MemberwiseClone());
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             PlayerLoop.Wake();
-            return original is GameObject ? (T)(Object)copy : (T)(Object)copy.components[source.components.IndexOf((Component)(Object)original)];
+            return original is GameObject ? copy as T : copy.components[source.components.IndexOf(original as Component)] as T;
         }
     }
 
