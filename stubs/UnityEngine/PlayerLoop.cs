@@ -46,7 +46,6 @@ namespace UnityEngine
         public static void Frame()
         {
             frames++;
-            Wake();
             MouseMessages();
             var scripts = Object.FindObjectsOfType<MonoBehaviour>();
             foreach (var script in scripts.Where(s => !s.started))
