@@ -35,6 +35,16 @@ public class GameTests
         Run(1);
     }
 
+    /// <summary>
+    /// Presses on the resting bird, drags it to (x, y) and lets go.
+    /// </summary>
+    static void Pull(float x, float y)
+    {
+        Mouse(360, 340, true);
+        Mouse(x, y, true);
+        Mouse(x, y, false);
+    }
+
     static void Key(KeyCode key)
     {
         PlayerLoop.Key(key);
@@ -124,16 +134,13 @@ public class GameTests
         Assert.Equal("Level03", Active);
 
         bird = Find<Birdie>();
-        Mouse(360, 340, true);
-        Mouse(-640, 240, true);
-        Mouse(-640, 240, false);
+        Pull(-640, 240);
         Run(50);
         Assert.True(bird == null);
 
         // With no pull the bird drops to the ground; 3 s of lying still, not of flight, restart.
         bird = Find<Birdie>();
-        Mouse(360, 340, true);
-        Mouse(360, 340, false);
+        Pull(360, 340);
         Run(150);
         Assert.False(bird == null);
         Run(40);
@@ -185,9 +192,7 @@ public class GameTests
     {
         Open("Level01");
         var levels = LevelText.levelCount;
-        Mouse(360, 340, true);
-        Mouse(160, 240, true);
-        Mouse(160, 240, false);
+        Pull(160, 240);
         Run(60);
         Assert.Equal(0, Count<Enemy>());
         Assert.Equal(new[] { "Start" }, Find<Animator>().triggers);
