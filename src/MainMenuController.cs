@@ -15,6 +15,9 @@ public class MainMenuController : MonoBehaviour
 
     public void StartGame()
     {
+        // A new game counts levels and kills from zero.
+        LevelText.levelCount = 0;
+        EnemyText.enemyScore = 0;
         SceneManager.LoadScene("Scenes/Level01");
     }
 

@@ -201,6 +201,13 @@ public class GameTests
         Run(50);
         Assert.Equal("Level02", Active);
         Assert.Equal($"Damage: {levels + 1}", TextOf<LevelText>());
+
+        // A new game counts from zero.
+        Open("MainMenu");
+        Host.Click("StartGame");
+        Run(2);
+        Assert.Equal("Damage: 0", TextOf<LevelText>());
+        Assert.Equal("Enemies: 0", TextOf<EnemyText>());
     }
 
     [Fact]
