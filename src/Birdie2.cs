@@ -75,8 +75,6 @@ public class Birdie2 : MonoBehaviour
         //These are all checks to see if the bird is still on the screen and if the player wants to restart from pressing the r button, the level will restart if so
         if (transform.position.x <= -40 || transform.position.x >= 40 || transform.position.y <= -17 || transform.position.y >= 14 || timeSinceLaunch >= 3 || Input.GetKeyDown(KeyCode.R))
         {
-            // Enemy only counts collisions with Birdie, so this bird scores only through crates or
-            // bombs.
             SceneManager.LoadScene(SceneManager.GetActiveScene().name);
         }
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Dies on contact with a Birdie, Crate or BombController.
+/// Dies on contact with a Birdie, Birdie2, Crate or BombController.
 /// </summary>
 public class Enemy : MonoBehaviour
 {
@@ -10,7 +10,7 @@ public class Enemy : MonoBehaviour
 
     private void OnCollisionEnter2D(Collision2D collision)
     {
-        bool isBird = collision.collider.GetComponent<Birdie>() != null;
+        bool isBird = collision.collider.GetComponent<Birdie>() != null || collision.collider.GetComponent<Birdie2>() != null;
         bool isCrate = collision.collider.GetComponent<Crate>() != null;
         bool isExplosive = collision.collider.GetComponent<BombController>() != null;
         // Computed but unused; enemies touching each other survive.

@@ -222,14 +222,17 @@ public class GameTests
         Open("CharacterSelection");
         Run(1);
         Assert.Equal("character 0", Find<Birdie2>().artworkSprite.sprite.name);
+        Pull(160, 240);
+        Run(35);
+        Assert.Equal(3, Count<Enemy>());
     }
 
     [Fact]
     public void MusicAndTheExceptionHandlerOutliveLoadsAndEchoExceptions()
     {
         Open("MainMenu");
-        var music = Object.FindObjectsOfType<Music>().Last();
-        var handler = Object.FindObjectsOfType<ExceptionHandler>().Last();
+        var music = Find<Music>();
+        var handler = Find<ExceptionHandler>();
         var log = new List<(string, LogType)>();
         Application.LogCallback record = (message, stackTrace, type) => log.Add((message, type));
         Application.logMessageReceived += record;
