@@ -7,8 +7,9 @@ public class Music : MonoBehaviour
 {
     private void Awake()
     {
-        // Returning to its scene creates another copy each time.
-        DontDestroyOnLoad(transform.gameObject);
+        // The copy met on returning to its scene gives way to the one already kept.
+        if (FindObjectsOfType<Music>().Length > 1) Destroy(gameObject);
+        else DontDestroyOnLoad(transform.gameObject);
     }
 
 }

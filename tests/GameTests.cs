@@ -252,6 +252,9 @@ public class GameTests
         // The game goes on.
         Key(KeyCode.Space);
         Assert.Equal(1, Count<BombController>());
+        Open("MainMenu");
+        Run(1);
+        Assert.Equal(1, Count<Music>());
     }
 
     [Fact]
