@@ -7,7 +7,12 @@ public class ExceptionHandler : MonoBehaviour
 {
     private void Awake()
     {
-        // Subscribed on each Awake; duplicate instances would each log every exception.
+        // The copy met on reloading its scene gives way to the one already kept and subscribed.
+        if (FindObjectsOfType<ExceptionHandler>().Length > 1)
+        {
+            Destroy(gameObject);
+            return;
+        }
         Application.logMessageReceived += HandleException;
         DontDestroyOnLoad(gameObject);
     }
