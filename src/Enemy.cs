@@ -13,15 +13,13 @@ public class Enemy : MonoBehaviour
         bool isBird = collision.collider.GetComponent<Birdie>() != null || collision.collider.GetComponent<Birdie2>() != null;
         bool isCrate = collision.collider.GetComponent<Crate>() != null;
         bool isExplosive = collision.collider.GetComponent<BombController>() != null;
-        // Computed but unused; enemies touching each other survive.
-        bool isEnemy = collision.collider.GetComponent<Enemy>() != null;
 
         void enemyDeath()
         {
             Destroy(gameObject);
             // Static counter, not reset between scenes.
             EnemyText.enemyScore++;
-            GameObject explosion = Instantiate(EnemyParticles, transform.position, Quaternion.identity);
+            Instantiate(EnemyParticles, transform.position, Quaternion.identity);
         }
 
         //If an enemy is hit with anything it will die
